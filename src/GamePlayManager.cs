@@ -278,8 +278,7 @@ public class GamePlayManager : MonoBehaviour
 	public void GameOver ()
 	{
 
-		// This check reads REMOVE_ADS, while every other ad check in these files reads Removeads.
-		if (PlayerPrefs.GetInt ("REMOVE_ADS") == 0)
+		if (PlayerPrefs.GetInt ("Removeads") == 0)
 		{
 			AdsManager.Instance.ShowBannerAtTop ();
 			AdsManager.Instance.S_Heyzapp_CB_StartApp ();

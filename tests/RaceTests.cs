@@ -101,6 +101,14 @@ public class RaceTests : Scenes
 	}
 
 	[Fact]
+	public void ALossShowsNoAdsWhenAdsAreRemoved ()
+	{
+		PlayerPrefs.SetInt ("Removeads", 1);
+		Assert.DoesNotContain ("ad:", Race (1, "wait 20"));
+		Assert.True (Find ("GAMEOVER_Panel").activeSelf);
+	}
+
+	[Fact]
 	public void PauseStopsTheRaceAndResumeGoesOn ()
 	{
 		Race (1, "click GamePaused");
