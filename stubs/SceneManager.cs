@@ -30,7 +30,8 @@ namespace UnityEngine.SceneManagement
 
 		/// <summary>
 		/// One frame of 1/60 s: Start for scripts not yet started, FixedUpdate, Update, then the
-		/// coroutines that were running before the frame; a scene asked for loads at its end.
+		/// coroutines that were running before the frame (a wait within 0.0001 s of its end is over, so
+		/// float sums of 1/60 cost no extra frame); a scene asked for loads at its end.
 		/// </summary>
 		public static void Frame ()
 		{
