@@ -43,11 +43,10 @@ namespace UnityEngine.SceneManagement
 			foreach (var coroutine in running)
 			{
 				WaitForSeconds wait = coroutine.routine.Current as WaitForSeconds;
-				if (coroutine.owner.gameObject.activeInHierarchy && wait != null && (wait.seconds -= Time.deltaTime) > 0.0001f)
+				if (!coroutine.owner.gameObject.activeInHierarchy)
 				{
-					continue;
-				}
-				if (!coroutine.owner.gameObject.activeInHierarchy || !coroutine.routine.MoveNext ())
+					coroutines.Remove (coroutine);
+				} else if ((wait == null || (wait.seconds -= Time.deltaTime) <= 0.0001f) && !coroutine.routine.MoveNext ())
 				{
 					coroutines.Remove (coroutine);
 				}
