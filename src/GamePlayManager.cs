@@ -77,14 +77,14 @@ public class GamePlayManager : MonoBehaviour
 
 	void OnTriggerEnter (Collider col)
 	{
-		if (col.gameObject.tag == "Player")
+		// The timeScale == 1 tests stop the car or the train from ending the game again after it has
+		// already ended or paused at 0.9 or 0.
+		if (col.gameObject.tag == "Player" && Time.timeScale == 1f)
 		{
 			GetComponent<MeshRenderer> ().enabled = false;
 			PlayerPrefs.SetInt ("GameStatus", 3);
 			MissionCompleted ();
 		}
-		// The timeScale == 1 test stops the train from triggering a loss after the game has
-		// already ended or paused at 0.9 or 0.
 		if (col.gameObject.tag == "TrainEngine" && Time.timeScale == 1f)
 		{
 			GetComponent<MeshRenderer> ().enabled = false;

@@ -97,7 +97,10 @@ public class RaceTests : Scenes
 		Assert.Contains ("ad: interstitial S_Heyzapp_CB_StartApp", output);
 		Run ("drive 300");
 		Assert.Equal (-277f, Find ("Car11").transform.position.z);
+		Find ("GAME_MANAGER").GetComponent<Collider> ().Touch (Find ("Car11").GetComponent<Collider> ());
 		Assert.False (Find ("MISSIONCOMPLETE_Panel").activeSelf);
+		Assert.Equal (500, Pref ("Socres"));
+		Assert.Equal (1, Pref ("Level_2"));
 	}
 
 	[Fact]
