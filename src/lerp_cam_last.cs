@@ -21,6 +21,7 @@ public class lerp_cam_last : MonoBehaviour
 	private float time;
 	private float time1;
 	private float t_ = 6;
+	private Coroutine transition;
 
 	void Start()
 	{
@@ -33,12 +34,12 @@ public class lerp_cam_last : MonoBehaviour
 
 	void Update()
 	{
-		// The flag is cleared at once, so each call starts one Transition. A call during a running
-		// one starts a second alongside it.
+		// The flag is cleared at once, so each call starts one Transition. The call has already
+		// stopped a running one.
 		if (isLerp)
 		{
 			isLerp = false;
-			StartCoroutine (Transition ());
+			transition = StartCoroutine (Transition ());
 		}
 	}
 
@@ -50,22 +51,22 @@ public class lerp_cam_last : MonoBehaviour
 			// t gains timeScale/transitionDuration per second, so it passes 6.1 after about 21.35
 			// s at timeScale 1. It never moves while timeScale is 0.
 			t += Time.deltaTime * (Time.timeScale / transitionDuration);
-			lerpCam.transform.position = Vector3.Lerp (initialPos.transform.position, target [i].position, t * Time.deltaTime);
-			lerpCam.transform.rotation = Quaternion.Lerp (initialPos.rotation, target [i].rotation, t * Time.deltaTime);
+			lerpCam.transform.position = Vector3.Lerp (initialPos.transform.position, target [i].position, t);
+			lerpCam.transform.rotation = Quaternion.Lerp (initialPos.rotation, target [i].rotation, t);
 			yield return 0;
 		}
 		 while (t < 4 && t > 2)
 		{
 			t += Time.deltaTime * (Time.timeScale / transitionDuration);
-			lerpCam.transform.position = Vector3.Lerp (initialPos.transform.position, target [i].position, t * Time.deltaTime);
-			lerpCam.transform.rotation = Quaternion.Lerp (initialPos.rotation, target [i].rotation, t * Time.deltaTime);
+			lerpCam.transform.position = Vector3.Lerp (initialPos.transform.position, target [i].position, t);
+			lerpCam.transform.rotation = Quaternion.Lerp (initialPos.rotation, target [i].rotation, t);
 			yield return 0;
 		}
 		while (t <  6.1f && t> 4)
 		{
 			t += Time.deltaTime * (Time.timeScale / transitionDuration);
-			lerpCam.transform.position = Vector3.Lerp (initialPos.transform.position, target [i].position, t * Time.deltaTime);
-			lerpCam.transform.rotation = Quaternion.Lerp (initialPos.rotation, target [i].rotation, t * Time.deltaTime);
+			lerpCam.transform.position = Vector3.Lerp (initialPos.transform.position, target [i].position, t);
+			lerpCam.transform.rotation = Quaternion.Lerp (initialPos.rotation, target [i].rotation, t);
 			yield return 0;
 		}
 		isLerp = false;
@@ -74,6 +75,10 @@ public class lerp_cam_last : MonoBehaviour
 	public void LerpNext()
 	{
 		isLerp = true;
+		if (transition != null)
+		{
+			StopCoroutine (transition);
+		}
 
 		if (i < target.Count - 1) {
 			i++;
@@ -87,6 +92,10 @@ public class lerp_cam_last : MonoBehaviour
 	public void LerpPreviouse()
 	{
 		isLerp = true;
+		if (transition != null)
+		{
+			StopCoroutine (transition);
+		}
 
 		if (i > 0) 
 		{
@@ -99,7 +108,7 @@ public class lerp_cam_last : MonoBehaviour
 
 	IEnumerator Strter ()
 	{
-		// Steps come 3 s apart, so each Transition is still running when the next one starts.
+		// Steps come 3 s apart, so each Transition is still running when the next step stops it.
 		LerpNext ();
 		yield return new WaitForSeconds (3f);
 		LerpNext ();

@@ -21,6 +21,7 @@ public class lerp_cam_main : MonoBehaviour
 	private float time;
 	private float time1;
 	private float t_ = 6;
+	private Coroutine transition;
 
 	void Start()
 	{
@@ -32,12 +33,12 @@ public class lerp_cam_main : MonoBehaviour
 
 	void Update()
 	{
-		// Clearing the flag at once means each call starts one Transition. Calls during a running
-		// one overlap it.
+		// Clearing the flag at once means each call starts one Transition. The call has already
+		// stopped a running one.
 		if (isLerp)
 		{
 			isLerp = false;
-			StartCoroutine (Transition ());
+			transition = StartCoroutine (Transition ());
 		}
 	}
 
@@ -49,22 +50,22 @@ public class lerp_cam_main : MonoBehaviour
 			// With transitionDuration 3, t passes 6.1 after about 18.3 s at timeScale 1. It never
 			// moves while timeScale is 0.
 			t += Time.deltaTime * (Time.timeScale / transitionDuration);
-			lerpCam.transform.position = Vector3.Lerp (initialPos.position, target [i].position, t * Time.deltaTime);
-			lerpCam.transform.rotation = Quaternion.Lerp (initialPos.rotation, target [i].rotation, t * Time.deltaTime);
+			lerpCam.transform.position = Vector3.Lerp (initialPos.position, target [i].position, t);
+			lerpCam.transform.rotation = Quaternion.Lerp (initialPos.rotation, target [i].rotation, t);
 			yield return 0;
 		}
 		while (t < 4 && t > 2)
 		{
 			t += Time.deltaTime * (Time.timeScale / transitionDuration);
-			lerpCam.transform.position = Vector3.Lerp (initialPos.position, target [i].position, t * Time.deltaTime);
-			lerpCam.transform.rotation = Quaternion.Lerp (initialPos.rotation, target [i].rotation, t * Time.deltaTime);
+			lerpCam.transform.position = Vector3.Lerp (initialPos.position, target [i].position, t);
+			lerpCam.transform.rotation = Quaternion.Lerp (initialPos.rotation, target [i].rotation, t);
 			yield return 0;
 		}
 		while (t < 6.1f && t > 4)
 		{
 			t += Time.deltaTime * (Time.timeScale / transitionDuration);
-			lerpCam.transform.position = Vector3.Lerp (initialPos.position, target [i].position, t * Time.deltaTime);
-			lerpCam.transform.rotation = Quaternion.Lerp (initialPos.rotation, target [i].rotation, t * Time.deltaTime);
+			lerpCam.transform.position = Vector3.Lerp (initialPos.position, target [i].position, t);
+			lerpCam.transform.rotation = Quaternion.Lerp (initialPos.rotation, target [i].rotation, t);
 			yield return 0;
 		}
 		isLerp = false;
@@ -73,6 +74,10 @@ public class lerp_cam_main : MonoBehaviour
 	public void LerpNext()
 	{
 		isLerp = true;
+		if (transition != null)
+		{
+			StopCoroutine (transition);
+		}
 
 		if (i < target.Count - 1) {
 			i++;
@@ -86,6 +91,10 @@ public class lerp_cam_main : MonoBehaviour
 	public void LerpPreviouse()
 	{
 		isLerp = true;
+		if (transition != null)
+		{
+			StopCoroutine (transition);
+		}
 
 		if (i > 0) 
 		{

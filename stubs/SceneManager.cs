@@ -30,8 +30,9 @@ namespace UnityEngine.SceneManagement
 
 		/// <summary>
 		/// One frame of 1/60 s: Start for scripts not yet started, FixedUpdate, Update, then the
-		/// coroutines that were running before the frame (a wait within 0.0001 s of its end is over, so
-		/// float sums of 1/60 cost no extra frame); a scene asked for loads at its end.
+		/// coroutines that were running before the frame and are not stopped (a wait within 0.0001 s
+		/// of its end is over, so float sums of 1/60 cost no extra frame); a scene asked for loads at
+		/// its end.
 		/// </summary>
 		public static void Frame ()
 		{
@@ -43,7 +44,7 @@ namespace UnityEngine.SceneManagement
 			foreach (var coroutine in running)
 			{
 				WaitForSeconds wait = coroutine.routine.Current as WaitForSeconds;
-				if (!coroutine.owner.gameObject.activeInHierarchy)
+				if (!coroutines.Contains (coroutine) || !coroutine.owner.gameObject.activeInHierarchy)
 				{
 					coroutines.Remove (coroutine);
 				} else if ((wait == null || (wait.seconds -= Time.deltaTime) <= 0.0001f) && !coroutine.routine.MoveNext ())

@@ -152,12 +152,18 @@ namespace UnityEngine
 	{
 		internal bool started;
 
-		public void StartCoroutine (IEnumerator routine)
+		public Coroutine StartCoroutine (IEnumerator routine)
 		{
 			if (routine.MoveNext ())
 			{
 				SceneManager.coroutines.Add ((this, routine));
 			}
+			return new Coroutine { routine = routine };
+		}
+
+		public void StopCoroutine (Coroutine coroutine)
+		{
+			SceneManager.coroutines.Remove ((this, coroutine.routine));
 		}
 
 		public void Invoke (string methodName, float time)
@@ -176,6 +182,11 @@ namespace UnityEngine
 			MethodInfo method = GetType ().GetMethod (methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 			method?.Invoke (this, args);
 		}
+	}
+
+	public class Coroutine
+	{
+		internal IEnumerator routine;
 	}
 
 	public class WaitForSeconds

@@ -57,11 +57,10 @@ public class RaceTests : Scenes
 		Assert.Equal (2, Pref ("Level_2"));
 		Assert.True (Find ("MISSIONCOMPLETE_Panel").activeSelf);
 		Assert.Contains ("ad: interstitial S_Unity_Heyzapp_Startapp", output);
-		Vector3 driving = Find ("RCC_CAMERA").transform.position;
-		Run ("wait 3");
+		Run ("wait 3.3");
 		Assert.False (Find ("RCC_CAMERA").activeSelf);
 		Assert.True (Find ("TempLastCamCar").activeSelf);
-		Assert.NotEqual (driving, Find ("TempLastCamCar").transform.position);
+		Assert.Equal (Find ("CarPoint").transform.position.x, Find ("TempLastCamCar").transform.position.x, 0.01);
 	}
 
 	[Theory]
@@ -149,9 +148,11 @@ public class RaceTests : Scenes
 		Run ("click PlayBtn");
 		GameObject intro = Find ("IntroCam");
 		Assert.False (Find ("RCC_CAMERA").activeSelf);
+		Run ("wait 2.95");
+		Assert.Equal (Find ("CarPoint").transform.position.x, intro.transform.position.x, 0.01);
 		Run ("wait 3");
-		Assert.InRange (intro.transform.position.z, -277f, -150f);
-		Run ("wait 6.2");
+		Assert.Equal (Find ("TrainPoint").transform.position.z, intro.transform.position.z, 0.01);
+		Run ("wait 3.25");
 		Assert.False (intro.activeSelf);
 		Assert.True (Find ("RCC_CAMERA").activeSelf);
 	}
