@@ -362,15 +362,15 @@ public class city : MonoBehaviour
        
         // Car11 gets mass 3000 up to mission 3 and 4000 from mission 4. Car22 gets 4000 from
         // mission 7. Other cars keep their own mass.
-        if (((Object)CAR.gameObject.transform).name == "Car22" && PlayerPrefs.GetInt("CurrentMission") >= 7)
+        if (CAR.gameObject.transform.name == "Car22" && PlayerPrefs.GetInt("CurrentMission") >= 7)
         {
             CAR.GetComponent<Rigidbody>().mass = 4000;
         }
-        if (((Object)CAR.gameObject.transform).name == "Car11" && PlayerPrefs.GetInt("CurrentMission") >= 4)
+        if (CAR.gameObject.transform.name == "Car11" && PlayerPrefs.GetInt("CurrentMission") >= 4)
         {
             CAR.GetComponent<Rigidbody>().mass = 4000;
         }
-        if (((Object)CAR.gameObject.transform).name == "Car11" && PlayerPrefs.GetInt("CurrentMission") <=3)
+        if (CAR.gameObject.transform.name == "Car11" && PlayerPrefs.GetInt("CurrentMission") <=3)
         {
             CAR.GetComponent<Rigidbody>().mass = 3000;
         }
