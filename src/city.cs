@@ -83,37 +83,36 @@ public class city : MonoBehaviour
 			RCC_CAMERA.transform.position = new Vector3 (7f, 10, -280f);	
 			CAR.transform.position =new Vector3  (16.6f,1.12f,-277f);
 			Train.transform.position = new Vector3 (0f,1.5f,-280f);
-			// In every block GAME_MANAGER lands ahead of the train on z, here 240 units (-280 to
-			// -40). The y of 1-0f is just 1.
-			GAME_MANAGER.transform.position = new Vector3(8f,1-0f,-40f);
+			// In every block GAME_MANAGER lands ahead of the train on z, here 240 units (-280 to -40).
+			GAME_MANAGER.transform.position = new Vector3(8f,1f,-40f);
 		}
 		if(PlayerPrefs.GetInt("CurrentMission") == 3)
 		{
 			RCC_CAMERA.transform.position = new Vector3 (7f, 15, -66f);	
 			CAR.transform.position =new Vector3  (16.6f,1.12f,-63f);
 			Train.transform.position = new Vector3 (0f,1.5f,-66f);
-			GAME_MANAGER.transform.position = new Vector3(-8f,1-0f,280f);
+			GAME_MANAGER.transform.position = new Vector3(-8f,1f,280f);
 		}
 		if(PlayerPrefs.GetInt("CurrentMission") == 5)
 		{
 			RCC_CAMERA.transform.position = new Vector3 (-7f, 15, 0f);	
 			CAR.transform.position =new Vector3  (-18f,1.12f,10f);
 			Train.transform.position = new Vector3 (0f,1.5f,7f);
-			GAME_MANAGER.transform.position = new Vector3(8f,1-0f,352f);
+			GAME_MANAGER.transform.position = new Vector3(8f,1f,352f);
 		}
 		if(PlayerPrefs.GetInt("CurrentMission") == 7)
 		{
 			RCC_CAMERA.transform.position = new Vector3 (-7f, 15, 272);	
 			CAR.transform.position =new Vector3  (-18f,1.12f,275f);
 			Train.transform.position = new Vector3 (0f,1.5f,272);
-			GAME_MANAGER.transform.position = new Vector3(8f,1-0f,636);
+			GAME_MANAGER.transform.position = new Vector3(8f,1f,636);
 		}
 		if(PlayerPrefs.GetInt("CurrentMission") == 9)
 		{
 			RCC_CAMERA.transform.position = new Vector3 (7f, 15, -280);	
 			CAR.transform.position =new Vector3  (16.6f,1.12f,-277f);
 			Train.transform.position = new Vector3 (0f,1.5f,-280f);
-			GAME_MANAGER.transform.position = new Vector3(8f,1-0f,636);
+			GAME_MANAGER.transform.position = new Vector3(8f,1f,636);
 		}
 
 		if(PlayerPrefs.GetInt("CurrentMission") == 2)
@@ -121,35 +120,35 @@ public class city : MonoBehaviour
 			CAR.transform.position =new Vector3  (15f,1f,-400);
 			Train.transform.position = new Vector3 (0f,1.5f,-403f);
 			RCC_CAMERA.transform.position = new Vector3 (7f, 15, -403);	
-			GAME_MANAGER.transform.position = new Vector3(10f,1-0f,-90);
+			GAME_MANAGER.transform.position = new Vector3(10f,1f,-90);
 		}
 		if(PlayerPrefs.GetInt("CurrentMission") == 4)
 		{
 			CAR.transform.position =new Vector3  (15f,1f,-87);
 			Train.transform.position = new Vector3 (0f,1.5f,-90);
 			RCC_CAMERA.transform.position = new Vector3 (7f, 15, -90);	
-			GAME_MANAGER.transform.position = new Vector3(10f,1-0f,300);
+			GAME_MANAGER.transform.position = new Vector3(10f,1f,300);
 		}
 		if(PlayerPrefs.GetInt("CurrentMission") == 6)
 		{
 			CAR.transform.position =new Vector3  (15f,1f,303f);
 			Train.transform.position = new Vector3 (0f,1.5f,300);
 			RCC_CAMERA.transform.position = new Vector3 (7f, 15, 300);	
-			GAME_MANAGER.transform.position = new Vector3(10f,1-0f,763);
+			GAME_MANAGER.transform.position = new Vector3(10f,1f,763);
 		}
 		if(PlayerPrefs.GetInt("CurrentMission") == 8)
 		{
 			CAR.transform.position =new Vector3  (16f,1f,275f);
 			Train.transform.position = new Vector3 (0f,1.5f,272f);
 			RCC_CAMERA.transform.position = new Vector3 (7f, 15, 272f);	
-			GAME_MANAGER.transform.position = new Vector3(10f,1-0f,750);
+			GAME_MANAGER.transform.position = new Vector3(10f,1f,750);
 		}
 		if(PlayerPrefs.GetInt("CurrentMission") == 10)
 		{
 			CAR.transform.position =new Vector3  (15f,1f,-400);
 			Train.transform.position = new Vector3 (0f,1.5f,-403f);
 			RCC_CAMERA.transform.position = new Vector3 (7f, 15, -403);	
-			GAME_MANAGER.transform.position = new Vector3(10f,1-0f,750);
+			GAME_MANAGER.transform.position = new Vector3(10f,1f,750);
 		}
 
 		// Missions 11 to 19 lower the train to y 0.5 and put the car on the negative x side.
@@ -158,35 +157,35 @@ public class city : MonoBehaviour
 			CAR.transform.position =new Vector3  (-15f,1f,-400);
 			Train.transform.position = new Vector3 (0f,.5f,-403f);
 			RCC_CAMERA.transform.position = new Vector3 (7f, 15, -403);	
-			GAME_MANAGER.transform.position = new Vector3(10f,1-0f,-90);
+			GAME_MANAGER.transform.position = new Vector3(10f,1f,-90);
 		}
 		if(PlayerPrefs.GetInt("CurrentMission") == 13)
 		{
 			CAR.transform.position =new Vector3  (-18f,1f,-87);
 			Train.transform.position = new Vector3 (0f,.5f,-90);
 			RCC_CAMERA.transform.position = new Vector3 (7f, 15, -90);	
-			GAME_MANAGER.transform.position = new Vector3(10f,1-0f,300);
+			GAME_MANAGER.transform.position = new Vector3(10f,1f,300);
 		}
 		if(PlayerPrefs.GetInt("CurrentMission") == 15)
 		{
 			CAR.transform.position =new Vector3  (-19f,1f,303f);
 			Train.transform.position = new Vector3 (0f,.5f,300);
 			RCC_CAMERA.transform.position = new Vector3 (7f, 15, 300);	
-			GAME_MANAGER.transform.position = new Vector3(10f,1-0f,763);
+			GAME_MANAGER.transform.position = new Vector3(10f,1f,763);
 		}
 		if(PlayerPrefs.GetInt("CurrentMission") == 17)
 		{
 			CAR.transform.position =new Vector3  (-18f,1f,-87);
 			Train.transform.position = new Vector3 (0f,.5f,-90);
 			RCC_CAMERA.transform.position = new Vector3 (7f, 15, -90);	
-			GAME_MANAGER.transform.position = new Vector3(10f,1-0f,750);
+			GAME_MANAGER.transform.position = new Vector3(10f,1f,750);
 		}
 		if(PlayerPrefs.GetInt("CurrentMission") == 19)
 		{
 			CAR.transform.position =new Vector3  (-15f,1f,-400);
 			Train.transform.position = new Vector3 (0f,.5f,-403f);
 			RCC_CAMERA.transform.position = new Vector3 (7f, 15, -403);	
-			GAME_MANAGER.transform.position = new Vector3(10f,1-0f,750);
+			GAME_MANAGER.transform.position = new Vector3(10f,1f,750);
 		}
 
 		if(PlayerPrefs.GetInt("CurrentMission") == 12)
@@ -194,35 +193,35 @@ public class city : MonoBehaviour
 			CAR.transform.position =new Vector3  (15f,1f,-400);
 			Train.transform.position = new Vector3 (0f,1.5f,-403f);
 			RCC_CAMERA.transform.position = new Vector3 (7f, 15, -403);	
-			GAME_MANAGER.transform.position = new Vector3(0f,1-0f,-35);
+			GAME_MANAGER.transform.position = new Vector3(0f,1f,-35);
 		}
 		if(PlayerPrefs.GetInt("CurrentMission") == 14)
 		{
 			CAR.transform.position =new Vector3  (18f,1f,-87);
 			Train.transform.position = new Vector3 (0f,1.5f,-90);
 			RCC_CAMERA.transform.position = new Vector3 (7f, 15, -90);	
-			GAME_MANAGER.transform.position = new Vector3(0f,1-0f,370);
+			GAME_MANAGER.transform.position = new Vector3(0f,1f,370);
 		}
 		if(PlayerPrefs.GetInt("CurrentMission") == 16)
 		{
 			CAR.transform.position =new Vector3  (-18f,1f,133);
 			Train.transform.position = new Vector3 (0f,1.5f,130);
 			RCC_CAMERA.transform.position = new Vector3 (7f, 15, 300);	
-			GAME_MANAGER.transform.position = new Vector3(0f,1-0f,700);
+			GAME_MANAGER.transform.position = new Vector3(0f,1f,700);
 		}
 		if(PlayerPrefs.GetInt("CurrentMission") == 18)
 		{
 			CAR.transform.position =new Vector3  (18f,1f,-77);
 			Train.transform.position = new Vector3 (0f,1.5f,-80);
 			RCC_CAMERA.transform.position = new Vector3 (7f, 15, -90);	
-			GAME_MANAGER.transform.position = new Vector3(0f,1-0f,700);
+			GAME_MANAGER.transform.position = new Vector3(0f,1f,700);
 		}
 		if(PlayerPrefs.GetInt("CurrentMission") == 20)
 		{
 			CAR.transform.position =new Vector3  (15f,1f,-400);
 			Train.transform.position = new Vector3 (0f,1.5f,-403f);
 			RCC_CAMERA.transform.position = new Vector3 (7f, 15, -403);	
-			GAME_MANAGER.transform.position = new Vector3(0f,1-0f,700);
+			GAME_MANAGER.transform.position = new Vector3(0f,1f,700);
 		}
 
 
