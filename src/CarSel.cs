@@ -365,33 +365,25 @@ public class CarSel : MonoBehaviour
 	{
 		if (selected == 2)
 		{			
-			int Sco = PlayerPrefs.GetInt ("Socres"); 
 			// The price is subtracted with no check here, so the balance stays non-negative only
 			// if this runs from BuyOnBtn, which is shown only when the balance covers the price.
 			// For example, 3500 - 3000 leaves 500.
-			int Scoo = Sco - 1000; 
-			PlayerPrefs.SetInt ("Socres", Scoo);
+			PlayerPrefs.SetInt ("Socres", PlayerPrefs.GetInt ("Socres") - 1000);
 			PlayerPrefs.SetInt ("car2", 2);
 		}
 		if (selected == 3)
 		{			
-			int Sco = PlayerPrefs.GetInt ("Socres"); 
-			int Scoo = Sco - 3000; 
-			PlayerPrefs.SetInt ("Socres", Scoo);
+			PlayerPrefs.SetInt ("Socres", PlayerPrefs.GetInt ("Socres") - 3000);
 			PlayerPrefs.SetInt ("car3", 2);
 		}
 		if (selected == 4)
 		{			
-			int Sco = PlayerPrefs.GetInt ("Socres"); 
-			int Scoo = Sco - 6000; 
-			PlayerPrefs.SetInt ("Socres", Scoo);
+			PlayerPrefs.SetInt ("Socres", PlayerPrefs.GetInt ("Socres") - 6000);
 			PlayerPrefs.SetInt ("car4", 2);
 		}
 		if (selected == 5)
 		{			
-			int Sco = PlayerPrefs.GetInt ("Socres"); 
-			int Scoo = Sco - 8000; 
-			PlayerPrefs.SetInt ("Socres", Scoo);
+			PlayerPrefs.SetInt ("Socres", PlayerPrefs.GetInt ("Socres") - 8000);
 			PlayerPrefs.SetInt ("car5", 2);
 		}
 		audioSource.PlayOneShot (impact, 0.7f);
