@@ -230,40 +230,40 @@ public class GamePlayManager : MonoBehaviour
 			if (s == 0) s = 200;
 			if (s == 1) s = 300;
 			if (s == 2) s = 400;
-			int Scoo = PlayerPrefs.GetInt ("Socres") + s;
+			int total = PlayerPrefs.GetInt ("Socres") + s;
 			PlayerPrefs.SetInt ("Socres", PlayerPrefs.GetInt ("Socres") + s);
 			CurrentScores.text = "Current Achievements : $" + s;
-			TotalScores.text = "Total Achievements : $" + Scoo;
+			TotalScores.text = "Total Achievements : $" + total;
 		} else if (PlayerPrefs.GetInt ("CurrentMission") <= 6 && PlayerPrefs.GetInt ("CurrentMission") >= 4)
 		{
 			int s = Random.Range (0, 3);
 			if (s == 0) s = 400;
 			if (s == 1) s = 500;
 			if (s == 2) s = 600;
-			int Scoo = PlayerPrefs.GetInt ("Socres") + s;
+			int total = PlayerPrefs.GetInt ("Socres") + s;
 			PlayerPrefs.SetInt ("Socres", PlayerPrefs.GetInt ("Socres") + s);
 			CurrentScores.text = "Current Achievements : $" + s;
-			TotalScores.text = "Total Achievements : $" + Scoo;
+			TotalScores.text = "Total Achievements : $" + total;
 		} else if (PlayerPrefs.GetInt ("CurrentMission") <= 10 && PlayerPrefs.GetInt ("CurrentMission") >= 7)
 		{
 			int s = Random.Range (0, 3);
 			if (s == 0) s = 700;
 			if (s == 1) s = 800;
 			if (s == 2) s = 900;
-			int Scoo = PlayerPrefs.GetInt ("Socres") + s;
+			int total = PlayerPrefs.GetInt ("Socres") + s;
 			PlayerPrefs.SetInt ("Socres", PlayerPrefs.GetInt ("Socres") + s);
 			CurrentScores.text = "Current Achievements : $" + s;
-			TotalScores.text = "Total Achievements : $" + Scoo;
+			TotalScores.text = "Total Achievements : $" + total;
 		} else
 		{
 			int s = Random.Range (0, 3);
 			if (s == 0) s = 700;
 			if (s == 1) s = 800;
 			if (s == 2) s = 900;
-			int Scoo = PlayerPrefs.GetInt ("Socres") + s;
+			int total = PlayerPrefs.GetInt ("Socres") + s;
 			PlayerPrefs.SetInt ("Socres", PlayerPrefs.GetInt ("Socres") + s);
 			CurrentScores.text = "Current Achievements : $" + s;
-			TotalScores.text = "Total Achievements : $" + Scoo;
+			TotalScores.text = "Total Achievements : $" + total;
 		}
 
 
@@ -286,10 +286,10 @@ public class GamePlayManager : MonoBehaviour
 
 		// A loss adds 0, so the total shown is simply the current balance.
 		int s = 0;
-		int Scoo = PlayerPrefs.GetInt ("Socres") + s;
+		int total = PlayerPrefs.GetInt ("Socres") + s;
 		PlayerPrefs.SetInt ("Socres", PlayerPrefs.GetInt ("Socres") + s);
 		CurrentScores.text = "Current Achievements : $" + s;
-		TotalScores.text = "Total Achievements : $" + Scoo;
+		TotalScores.text = "Total Achievements : $" + total;
 		GAMEOVER_Panel.SetActive (true);
 		MISSIONCOMPLETE_Panel.SetActive (false);
 		GAMEPLAY_Panel.SetActive (false);
