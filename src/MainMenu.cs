@@ -84,18 +84,18 @@ public class MainMenu : MonoBehaviour
 
 
 
-		bool f = false;
+		bool found = false;
 		// Scans downward, so only the highest unlocked level gets its animation enabled. If none
 		// is unlocked, button 1 is animated instead.
 		for (int x = levelsCount; 1 <= x; x--)
 		{
-			if (PlayerPrefs.GetInt ("Level_" + (x)) == 2 && f == false)
+			if (PlayerPrefs.GetInt ("Level_" + (x)) == 2 && found == false)
 			{
 				LevelsPanel.gameObject.transform.GetChild (x).GetComponent<Animator> ().enabled = true;
-				f = true;
+				found = true;
 			}
 		}
-		if (f == false)
+		if (found == false)
 		{
 			LevelsPanel.gameObject.transform.GetChild (1).GetComponent<Animator> ().enabled = true;
 		}
@@ -187,7 +187,7 @@ public class MainMenu : MonoBehaviour
 		audioSource.PlayOneShot (impact, 0.7f);
 	}
 
-	public void Levels (int a)
+	public void Levels (int level)
 	{
 		audioSource.PlayOneShot (impact, 0.7f);
 		LoadingPanel.SetActive (true);
@@ -195,7 +195,7 @@ public class MainMenu : MonoBehaviour
 		// CurrentMission is written after LoadLevel, which is still fine because the scene switch
 		// only takes place at the end of the frame. The car screen then reads this value in Play.
 		Application.LoadLevel (2);
-		PlayerPrefs.SetInt ("CurrentMission", a);
+		PlayerPrefs.SetInt ("CurrentMission", level);
 
 	}
 
